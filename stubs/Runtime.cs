@@ -97,10 +97,11 @@ namespace Android.Runtime {
 		{
 			if (virtualCall && self != null && peers.TryGetValue (self, out var peer)) {
 				var type = peer.GetType ();
+				var signature = Sig (method);
 				var registered = type.GetInterfaces ().SelectMany (i => i.GetMethods ())
 					.Concat (from m in type.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 						let b = m.GetBaseDefinition () where b.DeclaringType != m.DeclaringType select b)
-					.FirstOrDefault (m => m.GetCustomAttribute<RegisterAttribute> () is { } r && r.Name == method.Name && r.Signature == Sig (method));
+					.FirstOrDefault (m => m.GetCustomAttribute<RegisterAttribute> () is { } r && r.Name == method.Name && r.Signature == signature);
 				if (registered != null) {
 					var connector = registered.GetCustomAttribute<RegisterAttribute> ().Connector.Split (':');
 					var declarer = connector.Length > 1 ? Type.GetType (connector [1], true) : registered.DeclaringType;
