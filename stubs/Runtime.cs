@@ -225,6 +225,7 @@ namespace Java.Interop {
 			add (impl);
 		}
 
+		// Once the last handler is gone, the emptied implementor is handed to the unset step.
 		public static void RemoveEventHandler<TInterface, TImplementor> (ref WeakReference implementor, Func<TImplementor, bool> empty, Action<TInterface> unsetListener, Action<TImplementor> remove)
 			where TImplementor : Java.Lang.Object, TInterface
 		{
@@ -233,7 +234,7 @@ namespace Java.Interop {
 			remove (impl);
 			if (empty (impl)) {
 				implementor = null;
-				unsetListener (default);
+				unsetListener (impl);
 			}
 		}
 	}

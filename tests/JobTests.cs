@@ -110,6 +110,7 @@ public class JobTests {
 		ads.V4VC -= second;
 		AdServer.Reward (true, "coins", 5);
 		Assert.Equal (2, got.Count);
+		Assert.Empty (com.jirbo.adcolony.AdColony.v4vc_listeners);
 	}
 
 	class Listener : Java.Lang.Object, IAdColonyV4VCListener {

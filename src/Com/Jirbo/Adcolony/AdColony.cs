@@ -308,7 +308,7 @@ namespace Com.Jirbo.Adcolony {
 				global::Java.Interop.AndroidEventHelper.RemoveEventHandler<Com.Jirbo.Adcolony.IAdColonyV4VCListener, Com.Jirbo.Adcolony.IAdColonyV4VCListenerImplementor>(
 						ref weak_implementor_AddV4VCListener,
 						global::Com.Jirbo.Adcolony.IAdColonyV4VCListenerImplementor.__IsEmpty,
-						AddV4VCListener,
+						RemoveV4VCListener,
 						(__h) => __h.Handler -= value);
 			}
 		}
@@ -332,7 +332,7 @@ namespace Com.Jirbo.Adcolony {
 				global::Java.Interop.AndroidEventHelper.RemoveEventHandler<Com.Jirbo.Adcolony.IAdColonyURLListener, Com.Jirbo.Adcolony.IAdColonyURLListenerImplementor>(
 						ref weak_implementor_SetURLListener,
 						global::Com.Jirbo.Adcolony.IAdColonyURLListenerImplementor.__IsEmpty,
-						SetURLListener,
+						(__v) => SetURLListener (null),
 						(__h) => __h.Handler -= value);
 			}
 		}
