@@ -225,7 +225,8 @@ namespace Java.Interop {
 			add (impl);
 		}
 
-		// Once the last handler is gone, the emptied implementor is handed to the unset step.
+		// Rule 10, as on a device: once the last handler is gone, the emptied implementor (not null)
+		// is handed to the unset step, which removes or clears it.
 		public static void RemoveEventHandler<TInterface, TImplementor> (ref WeakReference implementor, Func<TImplementor, bool> empty, Action<TInterface> unsetListener, Action<TImplementor> remove)
 			where TImplementor : Java.Lang.Object, TInterface
 		{
