@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Android's runtime (Android.Runtime, Java.Lang.Object, Java.Interop) and the
 // device's Java VM behind JNI: a Java object is a plain C# object of the Java-side classes in Java.cs,
-// and a handle is an index into one table of them (rules 1-10 of shared/DESIGN.md).
+// and a handle is an index into one table of them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,7 +39,7 @@ namespace Android.Runtime {
 		static readonly List<object> refs = new () { null };
 		internal static readonly Dictionary<object, Java.Lang.Object> peers = new (ReferenceEqualityComparer.Instance);
 
-		// Rule 9: the runtime registers each loaded assembly's packages before the first JNI call.
+		// The runtime registers each loaded assembly's packages before the first JNI call.
 		static JNIEnv ()
 		{
 			foreach (var a in AppDomain.CurrentDomain.GetAssemblies ())
@@ -91,7 +91,7 @@ namespace Android.Runtime {
 		static object Invoke (IntPtr jobject, IntPtr jmethod, JValue[] parms, bool virtualCall = true) =>
 			Call (Get (jobject), (MethodBase) Get (jmethod), Args (parms), virtualCall);
 
-		// Rule 8: a Java call on an object whose managed peer implements or overrides the method goes
+		// A Java call on an object whose managed peer implements or overrides the method goes
 		// through that method's [Register] connector; otherwise the Java-side method runs.
 		internal static object Call (object self, MethodBase method, object[] args, bool virtualCall = true)
 		{
@@ -148,7 +148,7 @@ namespace Android.Runtime {
 
 		public static void CopyArray (IntPtr src, string[] dest) => Array.Copy ((string[]) Get (src), dest, dest.Length);
 
-		// Rule 7: the Java object that a managed class's generated Java wrapper would be.
+		// The Java object that a managed class's generated Java wrapper would be.
 		public static IntPtr CreateInstance (Type type, string signature, params JValue[] constructorParameters)
 		{
 			var b = type;
@@ -186,7 +186,7 @@ namespace Java.Lang {
 
 		protected virtual Type ThresholdType => typeof (Object);
 
-		// Rule 6: the peer keeps its own reference and is recorded as its Java object's managed object.
+		// The peer keeps its own reference and is recorded as its Java object's managed object.
 		protected void SetHandle (IntPtr value, JniHandleOwnership transfer)
 		{
 			var obj = JNIEnv.Get (value);
@@ -213,7 +213,7 @@ namespace Java.Lang {
 
 namespace Java.Interop {
 	public static class AndroidEventHelper {
-		// Rule 10: the implementor is made and registered on first add, or when it has been collected.
+		// The implementor is made and registered on first add, or when it has been collected.
 		public static void AddEventHandler<TInterface, TImplementor> (ref WeakReference implementor, Func<TImplementor> creator, Action<TInterface> setListener, Action<TImplementor> add)
 			where TImplementor : Java.Lang.Object, TInterface
 		{
@@ -225,7 +225,7 @@ namespace Java.Interop {
 			add (impl);
 		}
 
-		// Rule 10, as on a device: once the last handler is gone, the emptied implementor (not null)
+		// As on a device: once the last handler is gone, the emptied implementor (not null)
 		// is handed to the unset step, which removes or clears it.
 		public static void RemoveEventHandler<TInterface, TImplementor> (ref WeakReference implementor, Func<TImplementor, bool> empty, Action<TInterface> unsetListener, Action<TImplementor> remove)
 			where TImplementor : Java.Lang.Object, TInterface
