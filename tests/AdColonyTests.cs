@@ -10,7 +10,7 @@ using Xunit;
 // The SDK's state is static, as on a device: tests run one at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests {
+public class AdColonyTests {
 	static readonly Activity activity = new Activity ();
 
 	static string Drawn (Action draw)
